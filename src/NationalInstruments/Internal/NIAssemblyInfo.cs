@@ -1,0 +1,15 @@
+namespace NationalInstruments.Internal
+{
+    internal class NIAssemblyInfo
+  {
+    /// <summary>
+    /// Build identity constants shared by the assemblies; keep them consistent with each other when
+    /// any one changes.
+    /// </summary>
+    public const string Version = "9.0.0.0";
+    public const string ReadableFileVersion = "9.8.0f797";
+    public const string FileVersion = "9.8.0.49949";
+    public const string ProductVersion = "2023 Q2";
+    public const int FileBuildYear = 2023;
+  }
+}
