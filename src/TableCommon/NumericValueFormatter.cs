@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls;
 using NationalInstruments.DataManagement;
