@@ -29,6 +29,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Controls.Tests
             Assert.Equal("mV/A", perAmp.FormattedUnits);
             var pinned = new MetricUnits(Units.Volts, Units.Amps, true, MetricPrefix.Milli);
             Assert.Equal("V/KA", pinned.FormattedUnits);
+            Assert.Equal("fV/A", new MetricUnits(Units.Volts, Units.Amps, true, MetricPrefix.Femto).FormattedUnits);
             Assert.Equal("V/A", pinned.BaseUnits);
         }
 

@@ -410,12 +410,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Controls.TableCommon
          else
          {
             _baseUnits = string.Format("{0}/{1}", _unitNumeratorString, _unitDenominatorString);
-            if (_pinNumerator)
+            MetricPrefix invPrefix;
+            if (_pinNumerator && MetricUnitsUtility.TryGetMetricPrefixForExponent(-1 * exponent, out invPrefix))
             {
                // With a pinned numerator the prefix goes on the denominator with the opposite
-               // exponent; milli becomes kilo, so "V/KA".
-               string invPrefix = MetricUnitsUtility.StringForPrefix(MetricUnitsUtility.MetricPrefixForExponent(-1 * exponent));
-               _formattedUnits = FormatUnitsStringWithDivision(_unitNumeratorString, invPrefix + _unitDenominatorString);
+               // exponent; milli becomes kilo, so "V/KA". Femto and smaller have no opposite
+               // prefix, so they stay on the numerator.
+               _formattedUnits = FormatUnitsStringWithDivision(_unitNumeratorString, MetricUnitsUtility.StringForPrefix(invPrefix) + _unitDenominatorString);
             }
             else
             {
