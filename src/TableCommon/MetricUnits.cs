@@ -486,7 +486,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Controls.TableCommon
                                       3,
                                       6,
                                       9,
-                                      KnownUnitCount
+                                      12
                                    };
 
          // Entries line up one to one with KnownMetricExponents by index.
